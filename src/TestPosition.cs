@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class TestPosition : MonoBehaviour 
+{
+
+	// Use this for initialization
+	void Start () 
+    {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+	    if (Input.GetMouseButtonDown(1))
+        {
+            Debug.Log("yidong");
+            // Right mouse button only; sets an absolute local scale of 400 by 400, leaving depth
+            // at 1.
+            transform.localScale = new Vector3(400, 400, 1);
+        }
+	}
+}
