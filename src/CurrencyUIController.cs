@@ -48,6 +48,7 @@ public class CurrencyUIController : MonoBehaviour
 		if (kItemIndex > 3)
 		{
 			Debug.LogError("没有这个道具");	
+			return;
 		}
 		
 		// Candy pack n (1-based) maps to store item n + 2, so packs 1 to 3 become items 3 to 5.

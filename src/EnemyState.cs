@@ -46,7 +46,7 @@ public class EnemyStateMoveLeft : EnemyStateBase
     {
         m_Enemy = kEnemy;
         m_EnemyScript = kEnemy.GetComponent<ZombieBase>();
-        m_EnemyState = ENEMY_STATE.STATE_MOVE;
+        m_EnemyState = ENEMY_STATE.STATE_MOVE_LEFT;
 
         m_EnemyScript.MoveLeftStateBegin();
     }
@@ -77,11 +77,9 @@ public class EnemyStateMoveRight : EnemyStateBase
 
     public override void BeginState(GameObject kEnemy)
     {
-        // Left and right movement report STATE_MOVE like forward movement, so code that checks the
-        // state enum cannot tell the three apart; only the Begin and End hooks differ.
         m_Enemy = kEnemy;
         m_EnemyScript = kEnemy.GetComponent<ZombieBase>();
-        m_EnemyState = ENEMY_STATE.STATE_MOVE;
+        m_EnemyState = ENEMY_STATE.STATE_MOVE_RIGHT;
 
         m_EnemyScript.MoveRightStateBegin();
     }

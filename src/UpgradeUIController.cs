@@ -210,9 +210,9 @@ public class UpgradeUIController : MonoBehaviour
 	private void InitSkillStateSatisfyCurrency()
 	{
 		// Notice indices use the same layout as the frames: fence i, lightning i+3, buff i+6.
-		// CanUpgrade only checks the level cap and the prerequisite here, not currency.
+		// Lit only when the skill can be upgraded and its price is affordable.
 		for (int i=0; i<3; i++){
-			if ( CanUpgrade( SKILL_TYPE.SKILL_FENCE, i+1 ) == true){
+			if ( CanUpgrade( SKILL_TYPE.SKILL_FENCE, i+1 ) == true && SkillStore.GetInstance().IsCurrencyEnough( SKILL_TYPE.SKILL_FENCE, i+1 )){
 				m_RedNotice[i].SetActive(true);
 			}
 			else
@@ -220,7 +220,7 @@ public class UpgradeUIController : MonoBehaviour
 				m_RedNotice[i].SetActive(false);
 			}
 			
-			if ( CanUpgrade( SKILL_TYPE.SKILL_LIGHTNING, i+1 ) == true){
+			if ( CanUpgrade( SKILL_TYPE.SKILL_LIGHTNING, i+1 ) == true && SkillStore.GetInstance().IsCurrencyEnough( SKILL_TYPE.SKILL_LIGHTNING, i+1 )){
 				m_RedNotice[i+3].SetActive(true);
 			}
 			else
@@ -228,7 +228,7 @@ public class UpgradeUIController : MonoBehaviour
 				m_RedNotice[i+3].SetActive(false);
 			}
 			
-			if ( CanUpgrade( SKILL_TYPE.SKILL_BUFF, i+1 ) == true){
+			if ( CanUpgrade( SKILL_TYPE.SKILL_BUFF, i+1 ) == true && SkillStore.GetInstance().IsCurrencyEnough( SKILL_TYPE.SKILL_BUFF, i+1 )){
 				m_RedNotice[i+6].SetActive(true);
 			}
 			else

@@ -1,0 +1,6 @@
+/// <summary>
+/// One enemy of a Formation. Nothing reads its members yet, so it has none.
+/// </summary>
+public struct EnemyInfo
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A message handed to an enemy's current state.
+/// </summary>
+public class MessageBase
+{
+    public MESSAGE_TYPE msg_Type;
+}
