@@ -51,7 +51,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and sets the clock, input and level back to a new start.</summary>
         public static void Reset(string kLevel)
         {
-            s_Objects.Clear();
+            Unload(true);
             s_Pending.Clear();
             s_PressNext.Clear();
             s_Pressed.Clear();
@@ -133,9 +133,18 @@ namespace UnityEngine
         {
             string kLevel = s_PendingLevel;
             s_PendingLevel = null;
+            Unload(false);
+            Application.loadedLevelName = kLevel;
+            if (SceneBuilder != null)
+                SceneBuilder(kLevel);
+        }
+
+        /// <summary>Each object removed gets OnDisable first; kept objects go only with kAll.</summary>
+        static void Unload(bool kAll)
+        {
             foreach (GameObject kObject in s_Objects.ToArray())
             {
-                if (kObject.m_bKeptOnLoad)
+                if (kObject.m_bKeptOnLoad && !kAll)
                     continue;
                 foreach (MonoBehaviour kBehaviour in kObject.GetComponents<MonoBehaviour>())
                 {
@@ -146,9 +155,6 @@ namespace UnityEngine
                 s_Objects.Remove(kObject);
             }
             s_Pending.RemoveAll(kItem => kItem.m_Owner.gameObject.m_bRemoved);
-            Application.loadedLevelName = kLevel;
-            if (SceneBuilder != null)
-                SceneBuilder(kLevel);
         }
 
         internal static void AddInvoke(MonoBehaviour kOwner, string kMethod, float kDelay, float kRate)
