@@ -91,7 +91,9 @@ public static class Scenes
         pHelp.m_Logo = pMain.m_Logo;
         Fill(pHelp, "");
         Hide(pHelp.m_WinHelp, pHelp.m_TipsPanel);
-        Fill(Add<SetAtlasPixelSize>(), "");
+        SetAtlasPixelSize pAtlas = Add<SetAtlasPixelSize>();
+        pAtlas.m_fHelpPixelSize = 0.5f;
+        Fill(pAtlas, "");
 
         Add<TestPosition>();
         TestOverlap pOverlap = Add<TestOverlap>();

@@ -61,6 +61,17 @@ public abstract class SceneTest
         return Get<UILabel>(kName).text;
     }
 
+    /// <summary>True while a source on the object plays the clip.</summary>
+    protected static bool Playing(string kObject, string kClip)
+    {
+        foreach (AudioSource pSource in Obj(kObject).GetComponents<AudioSource>())
+        {
+            if (pSource.isPlaying && pSource.clip.name == kClip)
+                return true;
+        }
+        return false;
+    }
+
     /// <summary>Through the menu as the player taps it, with today's reward claimed: mode select is open.</summary>
     protected static MainGameUIController OpenModeSelect()
     {

@@ -1,0 +1,193 @@
+using UnityEngine;
+using Xunit;
+using static CurrencyUIController.BUY_ITEM_TYPE;
+
+public class CurrencyTests : SceneTest
+{
+    static CurrencyUIController Store()
+    {
+        StartMain();
+        Get<MainGameUIController>().OnClick_OpenCurrencyWindow();
+        return Get<CurrencyUIController>();
+    }
+
+    static void Paid() { PGIAPManager.m_pIns.m_bAnswerPaid = true; }
+
+    [Fact]
+    public void BuyCandyAndGemItem_PaidGrantsPackRefusedShowsFail()
+    {
+        CurrencyUIController c = Store();
+        c.OnClick_BuyCandyItem(2);
+        Assert.True(Shown("m_ReminderFailWindow"));
+        Assert.Equal(0, Data.m_nCandyNums);
+        Paid();
+        c.OnClick_BuyCandyItem(2);
+        c.OnClick_BuyGemItem(3);
+        GameRunningData d = new GameRunningData();
+        Assert.Equal(1800, d.m_nCandyNums);
+        Assert.Equal(35, d.m_nGemNums);
+        Assert.Equal("x 1800", Text("m_CandyNum"));
+        Assert.Equal("x 35", Text("m_GemNum"));
+        Assert.True(Shown("m_ReminderWindow"));
+        Assert.Contains("35 gems", Text("m_ReminderLbl"));
+    }
+
+    [Fact]
+    public void BuyGift_MysteryGiftFirstThenSpecialGift()
+    {
+        CurrencyUIController c = Store();
+        c.Show_MysteryGiftWindow();
+        Assert.True(Shown("m_MysteryGiftWindow"));
+        c.OnClick_Cancel();
+        Assert.False(Shown("m_MysteryGiftWindow"));
+        c.Show_MysteryGiftWindow();
+        c.OnClick_Buy_MysteryGift();
+        Assert.False(Shown("m_MysteryGiftWindow"));
+        Assert.True(Shown("m_ReminderFailWindow"));
+        Assert.False(Data.m_bIsGiftBought);
+        Paid();
+        c.OnClick_BuyGift();
+        GameRunningData d = new GameRunningData();
+        Assert.True(d.m_bIsGiftBought);
+        Assert.Equal(1500, d.m_nCandyNums);
+        Assert.Equal(15, d.m_nGemNums);
+        Assert.True(Shown("m_SpecialSprite"));
+        Assert.False(Shown("m_MysterySprite"));
+        Assert.Equal("$4.99", Text("m_CurrentPrice_Gift"));
+        Assert.False(AdMobAndroid.m_bBannerShown);
+        c.OnClick_BuyGift();
+        Assert.Equal(4500, new GameRunningData().m_nCandyNums);
+        Assert.Equal("x 45", Text("m_GemNum"));
+        Assert.Contains("3000", Text("m_ReminderLbl"));
+
+        // The next start reads the gift back: no banner, the special gift on the first open.
+        PlayerLoop.Reset("Main");
+        GameRunningData.m_pInstance = new GameRunningData();
+        Store();
+        Assert.True(Shown("m_SpecialSprite"));
+        Assert.False(AdMobAndroid.m_bBannerShown);
+    }
+
+    [Fact]
+    public void Restore_NothingWhenOwnedElseProcessingThenGrantsGift()
+    {
+        bool bProcessing = false;
+        EventResult kSpy = s => bProcessing = Shown("m_ProcessingWindow");
+        PGIAPManager.OnRestoreFinished += kSpy;
+        CurrencyUIController c = Store();
+        c.OnClick_Restore();
+        Assert.True(bProcessing);
+        Assert.True(Shown("m_NothingRestoreWindow"));
+        Assert.False(Data.m_bIsGiftBought);
+        c.OnClick_CloseReminderWindow();
+        Paid();
+        c.OnClick_Restore();
+        PGIAPManager.OnRestoreFinished -= kSpy;
+        Assert.False(Shown("m_ProcessingWindow"));
+        Assert.False(Shown("m_NothingRestoreWindow"));
+        GameRunningData d = new GameRunningData();
+        Assert.True(d.m_bIsGiftBought);
+        Assert.Equal(1500, d.m_nCandyNums);
+        Assert.True(Shown("m_SpecialSprite"));
+        Assert.True(Shown("m_ReminderWindow"));
+        c.OnClick_Restore();
+        Assert.True(Shown("m_NothingRestoreWindow"));
+        Assert.Equal(1500, Data.m_nCandyNums);
+    }
+
+    [Fact]
+    public void RecommendItemWin_ShowsCoveringPackAndBuysIt()
+    {
+        CurrencyUIController c = Store();
+        c.OpenRecommendItemWin(CANDY, 600);
+        Assert.True(Shown("m_RecommendItemWin"));
+        Assert.Equal("NOT ENOUGH CANDIES!", Text("m_RecommendTitleLbl"));
+        Assert.EndsWith("Buy 1800 more for $2.99.", Text("m_RecommendContentLbl"));
+        c.OnClick_CloseRecommendWin();
+        Assert.False(Shown("m_RecommendItemWin"));
+        c.OpenRecommendItemWin(CANDY, 600);
+        c.OnClick_BuyRecommendItem();
+        Assert.True(Shown("m_ReminderFailWindow"));
+        Assert.False(Shown("m_RecommendItemWin"));
+        Paid();
+        c.OpenRecommendItemWin(CANDY, 600);
+        c.OnClick_BuyRecommendItem();
+        Assert.Equal(1800, Data.m_nCandyNums);
+    }
+
+    [Fact]
+    public void RecommendItem_SmallestCoveringPackElseLargestRoundTrips()
+    {
+        CurrencyUIController c = Store();
+        Paid();
+        var kCases = new (CurrencyUIController.BUY_ITEM_TYPE, int, int, int)[] {
+            (CANDY, 500, 500, 0), (CANDY, 501, 1800, 0), (CANDY, 9999, 3500, 0), (GEM, 1, 0, 5), (GEM, 6, 0, 18), (GEM, 99, 0, 35) };
+        foreach ((CurrencyUIController.BUY_ITEM_TYPE kType, int kNeed, int kCandies, int kGems) in kCases)
+        {
+            int nCandies = Data.m_nCandyNums, nGems = Data.m_nGemNums;
+            c.OpenRecommendItemWin(kType, kNeed);
+            Assert.Contains("Buy " + (kCandies + kGems) + " more", Text("m_RecommendContentLbl"));
+            c.OnClick_BuyRecommendItem();
+            Assert.Equal(kCandies, Data.m_nCandyNums - nCandies);
+            Assert.Equal(kGems, Data.m_nGemNums - nGems);
+        }
+    }
+
+    [Fact]
+    public void BuyItem_PackFourBuysNothingPaidOrRefused()
+    {
+        CurrencyUIController c = Store();
+        c.OnClick_BuyCandyItem(4);
+        c.OnClick_BuyGemItem(4);
+        Assert.False(Shown("m_ReminderFailWindow"));
+        Paid();
+        c.OnClick_BuyCandyItem(4);
+        c.OnClick_BuyGemItem(4);
+        Assert.False(Shown("m_ReminderWindow"));
+        Assert.Equal(0, Data.m_nCandyNums + Data.m_nGemNums);
+    }
+
+    [Fact]
+    public void BillingCallbacks_StatusWindowsAndCloseReminderClosesAll()
+    {
+        CurrencyUIController c = Store();
+        bool bProcessing = false;
+        EventResultWithPayItemResult kSpy = (p, b) => bProcessing = Shown("m_ProcessingWindow");
+        PGIAPManager.OnBillingStart += kSpy;
+        c.OnClick_BuyGemItem(1);
+        PGIAPManager.OnBillingStart -= kSpy;
+        Assert.True(bProcessing);
+        Assert.False(Shown("m_ProcessingWindow"));
+        c.CallBack_RestoreResult("True");
+        Assert.False(Shown("m_NothingRestoreWindow"));
+        c.CallBack_RestoreResult("False");
+        Assert.True(Shown("m_NothingRestoreWindow"));
+        PGIAPManager.m_pIns.m_bStoreUnreachable = true;
+        c.OnClick_BuyCandyItem(1);
+        Assert.True(Shown("m_CannotConnectToStoreWindow"));
+        c.CallBack_BillingStart(new PayItem(3), false);
+        c.OnClick_CloseReminderWindow();
+        foreach (string kName in new[] { "m_ReminderFailWindow", "m_ProcessingWindow", "m_NothingRestoreWindow", "m_CannotConnectToStoreWindow" })
+            Assert.False(Shown(kName));
+    }
+
+    [Fact]
+    public void TapJoyAward_GrantsCandiesAndShowsReminder()
+    {
+        Store();
+        TapjoyManager.OfferWallAward(250);
+        Assert.Equal(250, new GameRunningData().m_nCandyNums);
+        Assert.Equal("x 250", Text("m_CandyNum"));
+        Assert.True(Shown("m_ReminderWindow"));
+        Assert.StartsWith("Tapjoy:", Text("m_ReminderLbl"));
+    }
+
+    [Fact]
+    public void MoreGames_CoversMenuUntilChartboostCloses()
+    {
+        Store().OnClick_MoreGames();
+        Assert.True(Shown("BgCollider"));
+        ChartboostSDK.Chartboost.close();
+        Assert.False(Shown("BgCollider"));
+    }
+}
