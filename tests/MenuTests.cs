@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -220,12 +218,7 @@ public class MenuTests : SceneTest
         ChartboostSDK.Chartboost.close();
         Assert.False(Shown("BgCollider"));
 
-        TextWriter kOut = Console.Out;
-        StringWriter kLog = new StringWriter();
-        Console.SetOut(kLog);
-        pMain.OnClick_TopAds();
-        Console.SetOut(kOut);
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", kLog.ToString());
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", Logged(pMain.OnClick_TopAds));
     }
 
     [Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +19,10 @@ public abstract class SceneTest
         GameRunningData.m_pInstance = new GameRunningData();
         PGIAPManager.m_pIns.m_bAnswerPaid = false;
         PGIAPManager.m_pIns.m_bStoreUnreachable = false;
+        // The ad stand-in keeps its cached ad and open screen across tests: use them up.
+        if (ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
+            ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
+        ChartboostSDK.Chartboost.close();
     }
 
     protected static GameRunningData Data { get { return GameRunningData.m_pInstance; } }
@@ -70,6 +76,23 @@ public abstract class SceneTest
                 return true;
         }
         return false;
+    }
+
+    /// <summary>What the scripts print while the action runs.</summary>
+    protected static string Logged(Action kAction)
+    {
+        TextWriter kOut = Console.Out;
+        StringWriter kLog = new StringWriter();
+        Console.SetOut(kLog);
+        try
+        {
+            kAction();
+        }
+        finally
+        {
+            Console.SetOut(kOut);
+        }
+        return kLog.ToString();
     }
 
     /// <summary>Through the menu as the player taps it, with today's reward claimed: mode select is open.</summary>

@@ -68,7 +68,7 @@ public class SoundTests : SceneTest
         Data.m_bSoundOn = false;
         PlayerLoop.Run(1.1f);
         s.PlaySoundByName("Button_Click");
-        Assert.False(a.Any(x => x.isPlaying));
+        Assert.DoesNotContain(a, x => x.isPlaying);
     }
 
     [Fact]
@@ -195,7 +195,7 @@ public class SoundTests : SceneTest
         Assert.Equal(0f, a[0].volume);
         Assert.True(a[1].isPlaying);
         p.StopAll();
-        Assert.False(a.Any(x => x.isPlaying));
+        Assert.DoesNotContain(a, x => x.isPlaying);
         p.SwitchOn_Volume();
         Assert.Equal(new[] { 1f }, Volumes("PersistSoundController"));
         p.SwitchOff_Volume();
