@@ -18,7 +18,7 @@ public static class Common
     public const int TOTAL_DAYS = 7;
     // x candies, y gems for each login day
     public static readonly Vector2[] EVERYDAY_AWARDS = {
-        new Vector2(100, 0), new Vector2(150, 0), new Vector2(0, 3), new Vector2(200, 0),
+        new Vector2(200, 0), new Vector2(150, 0), new Vector2(0, 3), new Vector2(200, 0),
         new Vector2(300, 0), new Vector2(0, 5), new Vector2(0, 10) };
 
     // One per ITEM_TYPE; x candies, y gems, one currency an item

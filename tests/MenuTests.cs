@@ -140,7 +140,7 @@ public class MenuTests : SceneTest
         pMain.OnClick_ShopBtn();
         Assert.True(Shown("windowShop"));
         Assert.False(Shown("windowSelectModeScene"));
-        Assert.Equal("100", Text("m_CandyLbl"));
+        Assert.Equal("200", Text("m_CandyLbl"));
         Assert.Equal("x 100", Text("m_ItemCandyPrices[0]"));
         Assert.False(Shown("m_ShopBtnRedNotice"));
         Assert.Equal("3", Text("m_SkillRedData"));
@@ -151,12 +151,12 @@ public class MenuTests : SceneTest
         Assert.Equal("PumpKin Fence", Text("m_TitleLabel"));
         Assert.False(Shown("m_SkillRedNotice"));
         Assert.True(Shown("m_ShopBtnRedNotice"));
-        Assert.Equal("1", Text("m_ShopBtnRedData"));
+        Assert.Equal("2", Text("m_ShopBtnRedData"));
 
         pMain.OnClick_OpenCurrencyWindow();
         Assert.False(Shown("windowUpgade"));
         Assert.True(Shown("windowCurrencyShop"));
-        Assert.Equal("x 100", Text("m_CandyLbl"));
+        Assert.Equal("x 200", Text("m_CandyLbl"));
         Assert.Equal("x 0", Text("m_GemLbl"));
     }
 
