@@ -16,11 +16,6 @@ namespace UnityEngine
                 kObject = ((Component)kTarget).gameObject;
             kObject.m_bKeptOnLoad = true;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class Component : Object
@@ -152,11 +147,6 @@ namespace UnityEngine
         public void SendMessage(string kMethod, SendMessageOptions kOptions)
         {
             Send(kMethod, new object[0], kOptions);
-        }
-
-        public void SendMessage(string kMethod, object kValue, SendMessageOptions kOptions)
-        {
-            Send(kMethod, new object[] { kValue }, kOptions);
         }
 
         void Send(string kMethod, object[] kArgs, SendMessageOptions kOptions)

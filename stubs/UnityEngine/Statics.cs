@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's static services: Debug, Mathf, Random, Time, Input, Physics,
-// GUI, Application and PlayerPrefs (kept in a key=value text file in the working directory).
+// GUI, Application and PlayerPrefs (ints and strings, kept in a key=value text file in the working directory).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -170,17 +170,6 @@ namespace UnityEngine
             Values[kKey] = kValue.ToString(CultureInfo.InvariantCulture);
         }
 
-        public static float GetFloat(string kKey, float kDefault = 0f)
-        {
-            string kValue;
-            return Values.TryGetValue(kKey, out kValue) ? float.Parse(kValue, CultureInfo.InvariantCulture) : kDefault;
-        }
-
-        public static void SetFloat(string kKey, float kValue)
-        {
-            Values[kKey] = kValue.ToString(CultureInfo.InvariantCulture);
-        }
-
         public static string GetString(string kKey, string kDefault = "")
         {
             string kValue;
@@ -190,11 +179,6 @@ namespace UnityEngine
         public static void SetString(string kKey, string kValue)
         {
             Values[kKey] = kValue;
-        }
-
-        public static bool HasKey(string kKey)
-        {
-            return Values.ContainsKey(kKey);
         }
 
         public static void DeleteAll()

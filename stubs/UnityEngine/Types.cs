@@ -14,11 +14,6 @@ namespace UnityEngine
             x = kX;
             y = kY;
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
-        }
     }
 
     public struct Vector3
@@ -49,11 +44,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 kA, float kValue)
         {
             return new Vector3(kA.x * kValue, kA.y * kValue, kA.z * kValue);
-        }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
         }
     }
 
