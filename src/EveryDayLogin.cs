@@ -9,8 +9,6 @@ public class EveryDayLogin : MonoBehaviour
 
     public event EventResultNoParam event_refreshNotice;
 
-    // Today as "yyyy-MM-dd", set in Start
-    private string m_sToday;
     private bool m_bIsNoticed = false;
 
     void Awake()
@@ -21,7 +19,7 @@ public class EveryDayLogin : MonoBehaviour
     void Start()
     {
         GameRunningData pData = GameRunningData.m_pInstance;
-        m_sToday = System.DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+        string sToday = System.DateTime.Today.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         string sLastDate = ProfileManager.GetInstance().GetLoginDate();
 
         // The date format sorts as it reads, so an ordinal compare finds a later day
@@ -29,7 +27,7 @@ public class EveryDayLogin : MonoBehaviour
         {
             pData.m_nCurrentDay = 1;
         }
-        else if (string.CompareOrdinal(m_sToday, sLastDate) > 0)
+        else if (string.CompareOrdinal(sToday, sLastDate) > 0)
         {
             pData.m_nCurrentDay = pData.m_nCurrentDay % Common.TOTAL_DAYS + 1;
         }
@@ -38,7 +36,7 @@ public class EveryDayLogin : MonoBehaviour
             return;
         }
         pData.m_bIsGot = false;
-        ProfileManager.GetInstance().SaveLoginInfo(m_sToday);
+        ProfileManager.GetInstance().SaveLoginInfo(sToday);
     }
 
     void Update()

@@ -28,16 +28,9 @@ public class SetAtlasPixelSize : MonoBehaviour
 
     private void SetPixelSize(float kSize)
     {
-        if (m_Atlases == null)
-        {
-            return;
-        }
         for (int i = 0; i < m_Atlases.Length; ++i)
         {
-            if (m_Atlases[i] != null)
-            {
-                m_Atlases[i].pixelSize = kSize;
-            }
+            m_Atlases[i].pixelSize = kSize;
         }
     }
 }

@@ -31,8 +31,7 @@ public class ZombieBase : MonoBehaviour
 
     void Update()
     {
-        if (m_CurrentState != null)
-            m_CurrentState.ProcessLogic();
+        m_CurrentState.ProcessLogic();
     }
 
     /// <summary>
@@ -50,48 +49,41 @@ public class ZombieBase : MonoBehaviour
 
     public void ReceiveMessage(MessageBase kMsg)
     {
-        if (m_CurrentState != null)
-            m_CurrentState.ProcessMessage(kMsg);
-    }
-
-    void SetAnimFlag(string kName, bool kValue)
-    {
-        if (m_animator != null)
-            m_animator.SetBool(kName, kValue);
+        m_CurrentState.ProcessMessage(kMsg);
     }
 
     //============== 移动 ==============//
     public void MoveStateBegin()
     {
-        SetAnimFlag("move", true);
+        m_animator.SetBool("move", true);
         m_MoveDir = new Vector3(0, -1, 0);
     }
 
     public void MoveStateEnd()
     {
-        SetAnimFlag("move", false);
+        m_animator.SetBool("move", false);
     }
 
     public void MoveLeftStateBegin()
     {
-        SetAnimFlag("move", true);
+        m_animator.SetBool("move", true);
         m_MoveDir = new Vector3(-1, 0, 0);
     }
 
     public void MoveLeftStateEnd()
     {
-        SetAnimFlag("move", false);
+        m_animator.SetBool("move", false);
     }
 
     public void MoveRightStateBegin()
     {
-        SetAnimFlag("move", true);
+        m_animator.SetBool("move", true);
         m_MoveDir = new Vector3(1, 0, 0);
     }
 
     public void MoveRightStateEnd()
     {
-        SetAnimFlag("move", false);
+        m_animator.SetBool("move", false);
     }
 
     public void ProcessLogicWithMove()
@@ -134,13 +126,13 @@ public class ZombieBase : MonoBehaviour
     //============== 技能 ==============//
     public void SkillStateBegin()
     {
-        SetAnimFlag("skill", true);
+        m_animator.SetBool("skill", true);
         m_fSkillTimer = 0.0f;
     }
 
     public void SkillStateEnd()
     {
-        SetAnimFlag("skill", false);
+        m_animator.SetBool("skill", false);
     }
 
     public void ProcessLogicWithSkill()

@@ -16,16 +16,16 @@ public class CurrencyTests : SceneTest
     [Fact]
     public void BuyCandyAndGemItem_PaidGrantsPackRefusedShowsFail()
     {
-        CurrencyUIController c = Store();
-        c.OnClick_BuyCandyItem(2);
+        CurrencyUIController pStore = Store();
+        pStore.OnClick_BuyCandyItem(2);
         Assert.True(Shown("m_ReminderFailWindow"));
         Assert.Equal(0, Data.m_nCandyNums);
         Paid();
-        c.OnClick_BuyCandyItem(2);
-        c.OnClick_BuyGemItem(3);
-        GameRunningData d = new GameRunningData();
-        Assert.Equal(1800, d.m_nCandyNums);
-        Assert.Equal(35, d.m_nGemNums);
+        pStore.OnClick_BuyCandyItem(2);
+        pStore.OnClick_BuyGemItem(3);
+        GameRunningData pSaved = new GameRunningData();
+        Assert.Equal(1800, pSaved.m_nCandyNums);
+        Assert.Equal(35, pSaved.m_nGemNums);
         Assert.Equal("x 1800", Text("m_CandyNum"));
         Assert.Equal("x 35", Text("m_GemNum"));
         Assert.True(Shown("m_ReminderWindow"));
@@ -35,27 +35,27 @@ public class CurrencyTests : SceneTest
     [Fact]
     public void BuyGift_MysteryGiftFirstThenSpecialGift()
     {
-        CurrencyUIController c = Store();
-        c.Show_MysteryGiftWindow();
+        CurrencyUIController pStore = Store();
+        pStore.Show_MysteryGiftWindow();
         Assert.True(Shown("m_MysteryGiftWindow"));
-        c.OnClick_Cancel();
+        pStore.OnClick_Cancel();
         Assert.False(Shown("m_MysteryGiftWindow"));
-        c.Show_MysteryGiftWindow();
-        c.OnClick_Buy_MysteryGift();
+        pStore.Show_MysteryGiftWindow();
+        pStore.OnClick_Buy_MysteryGift();
         Assert.False(Shown("m_MysteryGiftWindow"));
         Assert.True(Shown("m_ReminderFailWindow"));
         Assert.False(Data.m_bIsGiftBought);
         Paid();
-        c.OnClick_BuyGift();
-        GameRunningData d = new GameRunningData();
-        Assert.True(d.m_bIsGiftBought);
-        Assert.Equal(1500, d.m_nCandyNums);
-        Assert.Equal(15, d.m_nGemNums);
+        pStore.OnClick_BuyGift();
+        GameRunningData pSaved = new GameRunningData();
+        Assert.True(pSaved.m_bIsGiftBought);
+        Assert.Equal(1500, pSaved.m_nCandyNums);
+        Assert.Equal(15, pSaved.m_nGemNums);
         Assert.True(Shown("m_SpecialSprite"));
         Assert.False(Shown("m_MysterySprite"));
         Assert.Equal("$4.99", Text("m_CurrentPrice_Gift"));
         Assert.False(AdMobAndroid.m_bBannerShown);
-        c.OnClick_BuyGift();
+        pStore.OnClick_BuyGift();
         Assert.Equal(4500, new GameRunningData().m_nCandyNums);
         Assert.Equal("x 45", Text("m_GemNum"));
         Assert.Contains("3000", Text("m_ReminderLbl"));
@@ -74,23 +74,23 @@ public class CurrencyTests : SceneTest
         bool bProcessing = false;
         EventResult kSpy = s => bProcessing = Shown("m_ProcessingWindow");
         PGIAPManager.OnRestoreFinished += kSpy;
-        CurrencyUIController c = Store();
-        c.OnClick_Restore();
+        CurrencyUIController pStore = Store();
+        pStore.OnClick_Restore();
         Assert.True(bProcessing);
         Assert.True(Shown("m_NothingRestoreWindow"));
         Assert.False(Data.m_bIsGiftBought);
-        c.OnClick_CloseReminderWindow();
+        pStore.OnClick_CloseReminderWindow();
         Paid();
-        c.OnClick_Restore();
+        pStore.OnClick_Restore();
         PGIAPManager.OnRestoreFinished -= kSpy;
         Assert.False(Shown("m_ProcessingWindow"));
         Assert.False(Shown("m_NothingRestoreWindow"));
-        GameRunningData d = new GameRunningData();
-        Assert.True(d.m_bIsGiftBought);
-        Assert.Equal(1500, d.m_nCandyNums);
+        GameRunningData pSaved = new GameRunningData();
+        Assert.True(pSaved.m_bIsGiftBought);
+        Assert.Equal(1500, pSaved.m_nCandyNums);
         Assert.True(Shown("m_SpecialSprite"));
         Assert.True(Shown("m_ReminderWindow"));
-        c.OnClick_Restore();
+        pStore.OnClick_Restore();
         Assert.True(Shown("m_NothingRestoreWindow"));
         Assert.Equal(1500, Data.m_nCandyNums);
     }
@@ -98,36 +98,36 @@ public class CurrencyTests : SceneTest
     [Fact]
     public void RecommendItemWin_ShowsCoveringPackAndBuysIt()
     {
-        CurrencyUIController c = Store();
-        c.OpenRecommendItemWin(CANDY, 600);
+        CurrencyUIController pStore = Store();
+        pStore.OpenRecommendItemWin(CANDY, 600);
         Assert.True(Shown("m_RecommendItemWin"));
         Assert.Equal("NOT ENOUGH CANDIES!", Text("m_RecommendTitleLbl"));
         Assert.EndsWith("Buy 1800 more for $2.99.", Text("m_RecommendContentLbl"));
-        c.OnClick_CloseRecommendWin();
+        pStore.OnClick_CloseRecommendWin();
         Assert.False(Shown("m_RecommendItemWin"));
-        c.OpenRecommendItemWin(CANDY, 600);
-        c.OnClick_BuyRecommendItem();
+        pStore.OpenRecommendItemWin(CANDY, 600);
+        pStore.OnClick_BuyRecommendItem();
         Assert.True(Shown("m_ReminderFailWindow"));
         Assert.False(Shown("m_RecommendItemWin"));
         Paid();
-        c.OpenRecommendItemWin(CANDY, 600);
-        c.OnClick_BuyRecommendItem();
+        pStore.OpenRecommendItemWin(CANDY, 600);
+        pStore.OnClick_BuyRecommendItem();
         Assert.Equal(1800, Data.m_nCandyNums);
     }
 
     [Fact]
     public void RecommendItem_SmallestCoveringPackElseLargestRoundTrips()
     {
-        CurrencyUIController c = Store();
+        CurrencyUIController pStore = Store();
         Paid();
         var kCases = new (CurrencyUIController.BUY_ITEM_TYPE, int, int, int)[] {
             (CANDY, 500, 500, 0), (CANDY, 501, 1800, 0), (CANDY, 9999, 3500, 0), (GEM, 1, 0, 5), (GEM, 6, 0, 18), (GEM, 99, 0, 35) };
         foreach ((CurrencyUIController.BUY_ITEM_TYPE kType, int kNeed, int kCandies, int kGems) in kCases)
         {
             int nCandies = Data.m_nCandyNums, nGems = Data.m_nGemNums;
-            c.OpenRecommendItemWin(kType, kNeed);
+            pStore.OpenRecommendItemWin(kType, kNeed);
             Assert.Contains("Buy " + (kCandies + kGems) + " more", Text("m_RecommendContentLbl"));
-            c.OnClick_BuyRecommendItem();
+            pStore.OnClick_BuyRecommendItem();
             Assert.Equal(kCandies, Data.m_nCandyNums - nCandies);
             Assert.Equal(kGems, Data.m_nGemNums - nGems);
         }
@@ -136,13 +136,13 @@ public class CurrencyTests : SceneTest
     [Fact]
     public void BuyItem_PackFourBuysNothingPaidOrRefused()
     {
-        CurrencyUIController c = Store();
-        c.OnClick_BuyCandyItem(4);
-        c.OnClick_BuyGemItem(4);
+        CurrencyUIController pStore = Store();
+        pStore.OnClick_BuyCandyItem(4);
+        pStore.OnClick_BuyGemItem(4);
         Assert.False(Shown("m_ReminderFailWindow"));
         Paid();
-        c.OnClick_BuyCandyItem(4);
-        c.OnClick_BuyGemItem(4);
+        pStore.OnClick_BuyCandyItem(4);
+        pStore.OnClick_BuyGemItem(4);
         Assert.False(Shown("m_ReminderWindow"));
         Assert.Equal(0, Data.m_nCandyNums + Data.m_nGemNums);
     }
@@ -150,23 +150,23 @@ public class CurrencyTests : SceneTest
     [Fact]
     public void BillingCallbacks_StatusWindowsAndCloseReminderClosesAll()
     {
-        CurrencyUIController c = Store();
+        CurrencyUIController pStore = Store();
         bool bProcessing = false;
         EventResultWithPayItemResult kSpy = (p, b) => bProcessing = Shown("m_ProcessingWindow");
         PGIAPManager.OnBillingStart += kSpy;
-        c.OnClick_BuyGemItem(1);
+        pStore.OnClick_BuyGemItem(1);
         PGIAPManager.OnBillingStart -= kSpy;
         Assert.True(bProcessing);
         Assert.False(Shown("m_ProcessingWindow"));
-        c.CallBack_RestoreResult("True");
+        pStore.CallBack_RestoreResult("True");
         Assert.False(Shown("m_NothingRestoreWindow"));
-        c.CallBack_RestoreResult("False");
+        pStore.CallBack_RestoreResult("False");
         Assert.True(Shown("m_NothingRestoreWindow"));
         PGIAPManager.m_pIns.m_bStoreUnreachable = true;
-        c.OnClick_BuyCandyItem(1);
+        pStore.OnClick_BuyCandyItem(1);
         Assert.True(Shown("m_CannotConnectToStoreWindow"));
-        c.CallBack_BillingStart(new PayItem(3), false);
-        c.OnClick_CloseReminderWindow();
+        pStore.CallBack_BillingStart(new PayItem(3), false);
+        pStore.OnClick_CloseReminderWindow();
         foreach (string kName in new[] { "m_ReminderFailWindow", "m_ProcessingWindow", "m_NothingRestoreWindow", "m_CannotConnectToStoreWindow" })
             Assert.False(Shown(kName));
     }

@@ -10,7 +10,7 @@ public class SoundTests : SceneTest
 
     static float[] Volumes(params string[] kNames)
     {
-        return kNames.SelectMany(Src).Select(s => s.volume).Distinct().ToArray();
+        return kNames.SelectMany(Src).Select(pSource => pSource.volume).Distinct().ToArray();
     }
 
     static void Switch() { VolumeController.m_pInstance.OnClick_SwitchVolume(); }
@@ -51,47 +51,47 @@ public class SoundTests : SceneTest
     public void MainSceneSound_PlaysOnLogoOrNormalSourcesSilentWhenOff()
     {
         StartMain();
-        MainSceneSoundController s = Get<MainSceneSoundController>();
-        AudioSource[] a = Src("MainSceneSoundController");
-        s.PlaySoundByName("Logo_Zombie");
-        s.PlaySoundByName("Button_Click");
-        s.PlaySoundByName("Equip");
-        Assert.Equal(new[] { "Logo_Zombie", "Equip", "Button_Click" }, a.Select(x => x.clip.name));
-        Assert.True(a.All(x => x.isPlaying));
-        s.SwitchOff_Volume();
+        MainSceneSoundController pSound = Get<MainSceneSoundController>();
+        AudioSource[] pSources = Src("MainSceneSoundController");
+        pSound.PlaySoundByName("Logo_Zombie");
+        pSound.PlaySoundByName("Button_Click");
+        pSound.PlaySoundByName("Equip");
+        Assert.Equal(new[] { "Logo_Zombie", "Equip", "Button_Click" }, pSources.Select(pSource => pSource.clip.name));
+        Assert.True(pSources.All(pSource => pSource.isPlaying));
+        pSound.SwitchOff_Volume();
         Assert.Equal(new[] { 0f }, Volumes("MainSceneSoundController"));
-        s.SwitchOn_Volume();
+        pSound.SwitchOn_Volume();
         Assert.Equal(new[] { 1f }, Volumes("MainSceneSoundController"));
         Switch();
-        s.PlaySoundByName("Button_Fail");
+        pSound.PlaySoundByName("Button_Fail");
         Assert.Equal(new[] { 0f }, Volumes("MainSceneSoundController"));
         Data.m_bSoundOn = false;
         PlayerLoop.Run(1.1f);
-        s.PlaySoundByName("Button_Click");
-        Assert.DoesNotContain(a, x => x.isPlaying);
+        pSound.PlaySoundByName("Button_Click");
+        Assert.DoesNotContain(pSources, pSource => pSource.isPlaying);
     }
 
     [Fact]
     public void Music_PlaysEachClipSilencesAndSwitches()
     {
         StartMain();
-        MusicController m = MusicController.m_pInstance;
-        m.PlayWinMusic();
+        MusicController pMusic = MusicController.m_pInstance;
+        pMusic.PlayWinMusic();
         Assert.Equal("Music_3", Music.clip.name);
         Assert.False(Music.loop);
-        m.PlayOverMusic();
+        pMusic.PlayOverMusic();
         Assert.Equal("Music_2", Music.clip.name);
-        m.PlayMainSceneBGMusic();
+        pMusic.PlayMainSceneBGMusic();
         Assert.Equal("Music_0", Music.clip.name);
         Assert.True(Music.loop && Music.isPlaying);
-        m.SetSlience();
+        pMusic.SetSlience();
         Assert.Equal(0f, Music.volume);
-        m.SwitchOn_Volume();
+        pMusic.SwitchOn_Volume();
         Assert.Equal(1f, Music.volume);
-        m.SwitchOff_Volume();
+        pMusic.SwitchOff_Volume();
         Assert.Equal(0f, Music.volume);
         Switch();
-        m.PlayBossMusic();
+        pMusic.PlayBossMusic();
         PlayerLoop.Run(2.5f);
         Assert.Equal(0f, Music.volume);
         Switch();
@@ -136,25 +136,25 @@ public class SoundTests : SceneTest
     public void GameSound_PlaysNamedSoundsSilencesAndSwitches()
     {
         StartGame();
-        SoundController s = SoundController.m_pInstance;
-        AudioSource[] a = Src("SoundController");
-        s.PlayAttackSound();
-        s.PlayFenceBeAttackedSound();
-        s.PlayDeadSound();
-        Assert.Equal("BLOOD&Explosion_1", a[0].clip.name);
-        Assert.Equal("BLOOD&Explosion_2", a[1].clip.name);
-        Assert.StartsWith("hitzombie", a[2].clip.name);
+        SoundController pSound = SoundController.m_pInstance;
+        AudioSource[] pSources = Src("SoundController");
+        pSound.PlayAttackSound();
+        pSound.PlayFenceBeAttackedSound();
+        pSound.PlayDeadSound();
+        Assert.Equal("BLOOD&Explosion_1", pSources[0].clip.name);
+        Assert.Equal("BLOOD&Explosion_2", pSources[1].clip.name);
+        Assert.StartsWith("hitzombie", pSources[2].clip.name);
         PlayerLoop.Run(1.1f);
-        s.PlaySoundByName("Kid_Cry");
+        pSound.PlaySoundByName("Kid_Cry");
         Obj("StarAnimSound").SendMessage("PlayLeftStarSound");
         Obj("NewScoreLogoAnimContr").SendMessage("OnAnim_PlaySound");
-        Assert.Equal(new[] { "Kid_Cry", "Star1", "NewHighScoreIcon" }, a.Select(x => x.clip.name));
-        Assert.True(a.All(x => x.isPlaying));
-        s.SetSilence();
-        Assert.Equal(new[] { 1f, 0f, 0f }, a.Select(x => x.volume));
-        s.SwitchOn_Volume();
+        Assert.Equal(new[] { "Kid_Cry", "Star1", "NewHighScoreIcon" }, pSources.Select(pSource => pSource.clip.name));
+        Assert.True(pSources.All(pSource => pSource.isPlaying));
+        pSound.SetSilence();
+        Assert.Equal(new[] { 1f, 0f, 0f }, pSources.Select(pSource => pSource.volume));
+        pSound.SwitchOn_Volume();
         Assert.Equal(new[] { 1f }, Volumes("SoundController"));
-        s.SwitchOff_Volume();
+        pSound.SwitchOff_Volume();
         Assert.Equal(new[] { 0f }, Volumes("SoundController"));
     }
 
@@ -162,43 +162,43 @@ public class SoundTests : SceneTest
     public void GameSound_RestartsPlayingClipElseTakesSourceNotUsedLast()
     {
         StartGame();
-        SoundController s = SoundController.m_pInstance;
-        AudioSource[] a = Src("SoundController");
-        s.PlaySoundByName("Star1");
-        s.PlaySoundByName("Star2");
-        s.PlaySoundByName("Star3");
+        SoundController pSound = SoundController.m_pInstance;
+        AudioSource[] pSources = Src("SoundController");
+        pSound.PlaySoundByName("Star1");
+        pSound.PlaySoundByName("Star2");
+        pSound.PlaySoundByName("Star3");
         PlayerLoop.Run(0.5f);
-        s.PlaySoundByName("Star1");
+        pSound.PlaySoundByName("Star1");
         PlayerLoop.Run(0.6f);
-        Assert.Equal(new[] { true, false, false }, a.Select(x => x.isPlaying));
-        s.PlaySoundByName("Star2");
-        s.PlaySoundByName("Star3");
-        s.PlaySoundByName("Kid_Cry");
-        Assert.Equal("Kid_Cry", a[0].clip.name);
-        s.PlaySoundByName("Kid_Noplease");
-        Assert.Equal(new[] { "Kid_Cry", "Kid_Noplease", "Star3" }, a.Select(x => x.clip.name));
+        Assert.Equal(new[] { true, false, false }, pSources.Select(pSource => pSource.isPlaying));
+        pSound.PlaySoundByName("Star2");
+        pSound.PlaySoundByName("Star3");
+        pSound.PlaySoundByName("Kid_Cry");
+        Assert.Equal("Kid_Cry", pSources[0].clip.name);
+        pSound.PlaySoundByName("Kid_Noplease");
+        Assert.Equal(new[] { "Kid_Cry", "Kid_Noplease", "Star3" }, pSources.Select(pSource => pSource.clip.name));
     }
 
     [Fact]
     public void PersistSound_LoopsStopsAndSwitches()
     {
         StartGame();
-        PersistSoundController p = PersistSoundController.m_pInstance;
-        AudioSource[] a = Src("PersistSoundController");
-        p.PlaySoundByName("Persist_01");
-        p.PlaySoundByName("Persist_02");
+        PersistSoundController pPersist = PersistSoundController.m_pInstance;
+        AudioSource[] pSources = Src("PersistSoundController");
+        pPersist.PlaySoundByName("Persist_01");
+        pPersist.PlaySoundByName("Persist_02");
         PlayerLoop.Run(6f);
-        Assert.Equal(new[] { true, true, false }, a.Select(x => x.isPlaying));
-        Assert.True(a[0].loop);
-        p.StopSoundByName("Persist_01");
-        Assert.False(a[0].isPlaying);
-        Assert.Equal(0f, a[0].volume);
-        Assert.True(a[1].isPlaying);
-        p.StopAll();
-        Assert.DoesNotContain(a, x => x.isPlaying);
-        p.SwitchOn_Volume();
+        Assert.Equal(new[] { true, true, false }, pSources.Select(pSource => pSource.isPlaying));
+        Assert.True(pSources[0].loop);
+        pPersist.StopSoundByName("Persist_01");
+        Assert.False(pSources[0].isPlaying);
+        Assert.Equal(0f, pSources[0].volume);
+        Assert.True(pSources[1].isPlaying);
+        pPersist.StopAll();
+        Assert.DoesNotContain(pSources, pSource => pSource.isPlaying);
+        pPersist.SwitchOn_Volume();
         Assert.Equal(new[] { 1f }, Volumes("PersistSoundController"));
-        p.SwitchOff_Volume();
+        pPersist.SwitchOff_Volume();
         Assert.Equal(new[] { 0f }, Volumes("PersistSoundController"));
     }
 
@@ -206,17 +206,17 @@ public class SoundTests : SceneTest
     public void PersistSound_WrapsRoundWhenAllSourcesBusy()
     {
         StartGame();
-        PersistSoundController p = PersistSoundController.m_pInstance;
-        AudioSource[] a = Src("PersistSoundController");
-        p.PlaySoundByName("Persist_01");
-        p.PlaySoundByName("Persist_02");
-        p.PlaySoundByName("Persist_03");
-        p.PlaySoundByName("Persist_02");
-        Assert.Equal(new[] { "Persist_02", "Persist_02", "Persist_03" }, a.Select(x => x.clip.name));
-        p.PlaySoundByName("Persist_01");
-        p.PlaySoundByName("Persist_01");
-        Assert.Equal(new[] { "Persist_02", "Persist_01", "Persist_01" }, a.Select(x => x.clip.name));
-        p.PlaySoundByName("Persist_03");
-        Assert.Equal("Persist_03", a[0].clip.name);
+        PersistSoundController pPersist = PersistSoundController.m_pInstance;
+        AudioSource[] pSources = Src("PersistSoundController");
+        pPersist.PlaySoundByName("Persist_01");
+        pPersist.PlaySoundByName("Persist_02");
+        pPersist.PlaySoundByName("Persist_03");
+        pPersist.PlaySoundByName("Persist_02");
+        Assert.Equal(new[] { "Persist_02", "Persist_02", "Persist_03" }, pSources.Select(pSource => pSource.clip.name));
+        pPersist.PlaySoundByName("Persist_01");
+        pPersist.PlaySoundByName("Persist_01");
+        Assert.Equal(new[] { "Persist_02", "Persist_01", "Persist_01" }, pSources.Select(pSource => pSource.clip.name));
+        pPersist.PlaySoundByName("Persist_03");
+        Assert.Equal("Persist_03", pSources[0].clip.name);
     }
 }
