@@ -1,5 +1,5 @@
 /// <summary>
-/// One enemy of a Formation. Nothing reads its members yet, so it has none.
+/// One enemy of a Formation.
 /// </summary>
 public struct EnemyInfo
 {

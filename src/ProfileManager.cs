@@ -57,6 +57,7 @@ public class ProfileManager
         SetInts("FenceLevel", pData.m_CurrentFenceLevels);
         SetInts("LightningLevel", pData.m_CurrentLightningLevels);
         SetInts("BuffLevel", pData.m_CurrentBuffLevels);
+        SaveSkillEquipInfo();
         SaveCurrencyInfo();
     }
 

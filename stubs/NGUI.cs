@@ -33,12 +33,11 @@ public class UIPlayTween : MonoBehaviour
 }
 
 /// <summary>
-/// Moves its object's localPosition from "from" to "to" over duration seconds; Toggle plays it
+/// Moves its object's localPosition from zero to "to" over duration seconds; Toggle plays it
 /// the other way. A duration of 0 gets there at once.
 /// </summary>
 public class TweenPosition : MonoBehaviour
 {
-    public Vector3 from;
     public Vector3 to;
     public float duration = 1f;
 
@@ -62,6 +61,6 @@ public class TweenPosition : MonoBehaviour
             m_fFactor = m_fFactor <= 0f ? 0f : 1f;
             m_bPlaying = false;
         }
-        transform.localPosition = from + (to - from) * m_fFactor;
+        transform.localPosition = to * m_fFactor;
     }
 }

@@ -6,11 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PayItem
 {
-    public int m_nItemId;
-
     public PayItem(int kItemId)
     {
-        m_nItemId = kItemId;
     }
 }
 

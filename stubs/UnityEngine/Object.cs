@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public virtual string name { get; set; }
+        public string name { get; set; }
 
         public static void DontDestroyOnLoad(Object kTarget)
         {
@@ -26,22 +26,14 @@ namespace UnityEngine
 
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-
         public T GetComponent<T>() where T : class
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public T[] GetComponents<T>() where T : class
-        {
-            return gameObject.GetComponents<T>();
         }
     }
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
@@ -100,7 +92,7 @@ namespace UnityEngine
             foreach (Component kComponent in m_Components.ToArray())
             {
                 MonoBehaviour kBehaviour = kComponent as MonoBehaviour;
-                if (kBehaviour != null && kBehaviour.m_bAwake && kBehaviour.enabled)
+                if (kBehaviour != null && kBehaviour.m_bAwake)
                     PlayerLoop.Call(kBehaviour, kValue ? "OnEnable" : "OnDisable");
             }
         }

@@ -87,8 +87,7 @@ namespace UnityEngine
                     continue;
                 kBehaviour.m_bAwake = true;
                 Call(kBehaviour, "Awake");
-                if (kBehaviour.enabled)
-                    Call(kBehaviour, "OnEnable");
+                Call(kBehaviour, "OnEnable");
             }
             foreach (MonoBehaviour kBehaviour in Behaviours())
             {
@@ -126,7 +125,7 @@ namespace UnityEngine
 
         static bool IsRunning(MonoBehaviour kBehaviour)
         {
-            return kBehaviour.enabled && kBehaviour.gameObject.activeSelf && !kBehaviour.gameObject.m_bRemoved;
+            return kBehaviour.gameObject.activeSelf && !kBehaviour.gameObject.m_bRemoved;
         }
 
         static void LoadPendingLevel()

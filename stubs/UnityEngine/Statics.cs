@@ -39,12 +39,10 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Random = new System.Random();
-        static int s_nSeed;
 
         public static int seed
         {
-            get { return s_nSeed; }
-            set { s_nSeed = value; s_Random = new System.Random(value); }
+            set { s_Random = new System.Random(value); }
         }
 
         public static float Range(float kMin, float kMax)

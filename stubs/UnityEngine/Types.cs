@@ -67,17 +67,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
-
         public Rect(float kX, float kY, float kWidth, float kHeight)
         {
-            x = kX;
-            y = kY;
-            width = kWidth;
-            height = kHeight;
         }
     }
 
