@@ -63,7 +63,7 @@ public static class Scenes
         pMain.m_TweenPos.to = new Vector3(0f, 150f, 0f);
         pMain.m_SetPanel = pMain.m_TweenPos.transform;
         Fill(pMain, "", ("m_Chapters", 4));
-        Hide(pMain.windowSelectSceneBG, pMain.windowSelectModeScene, pMain.windowSroryMode, pMain.windowShop, pMain.windowBG_Items,
+        Hide(pMain.windowMain, pMain.windowSelectSceneBG, pMain.windowSelectModeScene, pMain.windowSroryMode, pMain.windowShop, pMain.windowBG_Items,
             pMain.windowUpgade, pMain.windowCurrencyShop, pMain.windowSurvivalModeLocked, pMain.BgCollider, pMain.m_RedLineWithVolumeSwitch,
             pMain.m_StaffList, pMain.m_SkillRedNotice, pMain.m_ShopBtnRedNotice, pMain.m_WinExit);
 

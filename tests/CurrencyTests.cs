@@ -75,14 +75,21 @@ public class CurrencyTests : SceneTest
         EventResult kSpy = s => bProcessing = Shown("m_ProcessingWindow");
         PGIAPManager.OnRestoreFinished += kSpy;
         CurrencyUIController pStore = Store();
-        pStore.OnClick_Restore();
-        Assert.True(bProcessing);
-        Assert.True(Shown("m_NothingRestoreWindow"));
-        Assert.False(Data.m_bIsGiftBought);
-        pStore.OnClick_CloseReminderWindow();
-        Paid();
-        pStore.OnClick_Restore();
-        PGIAPManager.OnRestoreFinished -= kSpy;
+        try
+        {
+            pStore.OnClick_Restore();
+            Assert.True(bProcessing);
+            Assert.True(Shown("m_NothingRestoreWindow"));
+            Assert.False(Data.m_bIsGiftBought);
+            pStore.OnClick_CloseReminderWindow();
+            Paid();
+            pStore.OnClick_Restore();
+        }
+        finally
+        {
+            PGIAPManager.OnRestoreFinished -= kSpy;
+        }
+        Assert.False(AdMobAndroid.m_bBannerShown);
         Assert.False(Shown("m_ProcessingWindow"));
         Assert.False(Shown("m_NothingRestoreWindow"));
         GameRunningData pSaved = new GameRunningData();
@@ -154,8 +161,14 @@ public class CurrencyTests : SceneTest
         bool bProcessing = false;
         EventResultWithPayItemResult kSpy = (p, b) => bProcessing = Shown("m_ProcessingWindow");
         PGIAPManager.OnBillingStart += kSpy;
-        pStore.OnClick_BuyGemItem(1);
-        PGIAPManager.OnBillingStart -= kSpy;
+        try
+        {
+            pStore.OnClick_BuyGemItem(1);
+        }
+        finally
+        {
+            PGIAPManager.OnBillingStart -= kSpy;
+        }
         Assert.True(bProcessing);
         Assert.False(Shown("m_ProcessingWindow"));
         pStore.CallBack_RestoreResult("True");
@@ -166,8 +179,9 @@ public class CurrencyTests : SceneTest
         pStore.OnClick_BuyCandyItem(1);
         Assert.True(Shown("m_CannotConnectToStoreWindow"));
         pStore.CallBack_BillingStart(new PayItem(3), false);
+        pStore.CallBack_ReminderTapJoyWindow(1);
         pStore.OnClick_CloseReminderWindow();
-        foreach (string kName in new[] { "m_ReminderFailWindow", "m_ProcessingWindow", "m_NothingRestoreWindow", "m_CannotConnectToStoreWindow" })
+        foreach (string kName in new[] { "m_ReminderWindow", "m_ReminderFailWindow", "m_ProcessingWindow", "m_NothingRestoreWindow", "m_CannotConnectToStoreWindow" })
             Assert.False(Shown(kName));
     }
 

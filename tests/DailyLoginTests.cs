@@ -70,6 +70,8 @@ public class DailyLoginTests : SceneTest
         Assert.True(Shown("windowSelectModeScene"));
         Assert.True(Shown("m_BackBtn"));
         Assert.False(Shown("m_RedNotice"));
+        Assert.False(Shown("m_TreasureLit"));
+        Assert.False(Shown("m_WindowLit"));
         Assert.Equal("X 3", Text("m_nGemLbl"));
         GameRunningData pSaved = new GameRunningData();
         Assert.Equal(3, pSaved.m_nGemNums);
@@ -93,6 +95,14 @@ public class DailyLoginTests : SceneTest
         pDaily.OnClick_GetLoginReward();
         Assert.True(Shown("windowSelectModeScene"));
         Assert.False(Shown("windowSelectSceneBG"));
+
+        Obj("windowSelectModeScene").SetActive(false);
+        Obj("windowSroryMode").SetActive(true);
+        pDaily.OnClick_OpenEveryDayLogin();
+        Assert.False(Shown("windowSroryMode"));
+        pDaily.OnClick_GetLoginReward();
+        Assert.True(Shown("windowSroryMode"));
+        Assert.False(Shown("windowSelectModeScene"));
     }
 
     [Fact]

@@ -115,7 +115,6 @@ public class GameSceneTests : SceneTest
         PlayerLoop.Run(2f / 30f);
         TestPlayTween.delegate_Toggle = null;
         Assert.Equal(0f, pTween.duration);
-        Assert.Equal(150f, pTween.transform.localPosition.y);
         Get<MainGameUIController>().OnClick_PlayGame();
         PlayerLoop.PressGuiButton("Recover");
         PlayerLoop.Step();

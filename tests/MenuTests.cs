@@ -34,17 +34,23 @@ public class MenuTests : SceneTest
         pMain.m_TweenPos.Toggle();
         PlayerLoop.Run(1.1f);
         Data.m_LevelRates[0] = 2;
-        pMain.OnClick_ManualPlayGame();
-        PlayerLoop.Step();
-        Assert.Equal(0f, pMain.m_SetPanel.localPosition.y);
+        pMain.OnClick_PlayGame();
         Assert.False(Shown("windowMain"));
         Assert.False(Shown("m_Logo"));
         Assert.Equal("2/288", Text("m_StarDataLbl"));
         Assert.False(Shown("windowSelectModeScene"));
 
         Data.m_bIsGot = true;
-        pMain.OnClick_PlayGame();
+        Data.m_bIsGiftBought = true;
+        pMain.OnClick_ManualPlayGame();
+        Assert.False(Shown("windowSelectModeScene"));
+        PlayerLoop.Step();
+        Assert.Equal(0f, pMain.m_SetPanel.localPosition.y);
         Assert.True(Shown("windowSelectModeScene"));
+        pMain.OnClick_PlayGame();
+        Assert.False(Shown("BgCollider"));
+        Data.m_bIsGiftBought = false;
+        pMain.OnClick_PlayGame();
         Assert.False(Shown("BgCollider"));
         pMain.OnClick_PlayGame();
         Assert.True(Shown("BgCollider"));
@@ -59,7 +65,8 @@ public class MenuTests : SceneTest
         MainGameUIController pMain = OpenModeSelect();
         Data.m_LevelRates[0] = 3;
         Data.m_LevelRates[1] = 1;
-        pMain.Open_StoryModeWindow();
+        for (int i = 0; i < 20; ++i)
+            pMain.Open_StoryModeWindow();
         Assert.False(Shown("windowSelectModeScene"));
         Assert.True(Shown("windowSroryMode"));
         Assert.Same(pMain.m_LevelButtons[2].transform, pMain.m_CurrentMaxLvl.parent);
@@ -128,6 +135,7 @@ public class MenuTests : SceneTest
 
         Data.m_LevelRates[23] = 1;
         pMain.OnClick_SelecetSurvivalMode();
+        Assert.False(AdMobAndroid.m_bBannerShown);
         PlayerLoop.Step();
         Assert.True(Data.m_bIsSurvivalMode);
         Assert.Equal("Game", Application.loadedLevelName);
@@ -218,7 +226,7 @@ public class MenuTests : SceneTest
         ChartboostSDK.Chartboost.close();
         Assert.False(Shown("BgCollider"));
 
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", Logged(pMain.OnClick_TopAds));
+        Assert.Matches(@"^OpenURL: https://play\.google\.com/store/apps/details\?id=\w+\.\w+\.\w+\r?\n$", Logged(pMain.OnClick_TopAds));
     }
 
     [Fact]
@@ -227,6 +235,9 @@ public class MenuTests : SceneTest
         StartMain();
         MainGameUIController pMain = Get<MainGameUIController>();
         Assert.False(Shown("m_Btns[0]"));
+        pMain.HideSetPanel();
+        PlayerLoop.Step();
+        Assert.Equal(0f, pMain.m_SetPanel.localPosition.y);
         pMain.RecoverTweenPosDuration();
         pMain.m_TweenPos.Toggle();
         PlayerLoop.Run(0.2f);

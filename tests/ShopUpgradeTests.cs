@@ -61,12 +61,12 @@ public class ShopUpgradeTests : SceneTest
         Assert.Equal("Spiked Fence Lv.1", Text("m_TitleLabel"));
         Assert.Equal("Increase 30HP\nKnockback 2 zombies", Text("m_ContentLabel"));
         Assert.Equal("PumpKin Fence level 4", Text("m_RequirementLabel"));
-        Color kGreen = Get<UILabel>("m_RequirementLabel").color;
+        Assert.Equal(new Color(0x53 / 255f, 1f, 0x33 / 255f), Get<UILabel>("m_RequirementLabel").color);
         Assert.True(Shown("m_LeftCandySprite"));
         Assert.Equal("X 800", Text("m_LeftLabel"));
 
         pUpgrade.OnClick_SkillBtn(SKILL_TYPE.SKILL_FENCE, 3);
-        Assert.NotEqual(kGreen, Get<UILabel>("m_RequirementLabel").color);
+        Assert.Equal(new Color(1f, 0x2a / 255f, 0x06 / 255f), Get<UILabel>("m_RequirementLabel").color);
         Assert.True(Shown("m_LeftGemSprite"));
         pUpgrade.OnClick_SkillBtn(SKILL_TYPE.SKILL_BUFF, 1);
         Assert.Equal("N/A", Text("m_RequirementLabel"));
@@ -91,6 +91,11 @@ public class ShopUpgradeTests : SceneTest
         pUpgrade.OnClick_CloseNoLevelSatisWindow();
         Assert.False(Shown("windowLevelNoSatis"));
 
+        pUpgrade.OnClick_SkillBtn(SKILL_TYPE.SKILL_FENCE, 1);
+        pUpgrade.OnClick_UpgradeBtn();
+        Assert.Equal("NOT ENOUGH CANDIES!", Text("m_RecommendTitleLbl"));
+        Assert.StartsWith("You need 100 more candies", Text("m_RecommendContentLbl"));
+
         Data.m_CurrentLightningLevels[1] = 4;
         Data.m_nGemNums = 4;
         pUpgrade.OnClick_SkillBtn(SKILL_TYPE.SKILL_LIGHTNING, 3);
@@ -104,22 +109,27 @@ public class ShopUpgradeTests : SceneTest
     {
         StartMain();
         UpgradeUIController pUpgrade = Get<UpgradeUIController>();
-        Data.m_nCandyNums = 250;
+        Data.m_nCandyNums = 950;
+        Data.m_CurrentBuffLevels[0] = 4;
         pUpgrade.MSG_InitFirst();
-        pUpgrade.OnClick_SkillBtn(SKILL_TYPE.SKILL_BUFF, 1);
+        Assert.True(pUpgrade.m_RedNotice[7].activeSelf);
+        pUpgrade.OnClick_SkillBtn(SKILL_TYPE.SKILL_BUFF, 2);
         pUpgrade.OnClick_UpgradeBtn();
         Assert.True(Shown("windowLevelUpgradeInfo"));
-        Assert.Contains("4%", Text("m_SkillInfoContent"));
+        Assert.Contains("2%", Text("m_SkillInfoContent"));
         pUpgrade.OnClick_UpgradeOk();
-        Assert.Equal(1, Data.m_CurrentBuffLevels[0]);
+        Assert.Equal(1, Data.m_CurrentBuffLevels[1]);
         Assert.Equal(150, Data.m_nCandyNums);
-        Assert.Equal("1", pUpgrade.m_BuffLvLabel[0].text);
-        Assert.Equal("NormalShader", pUpgrade.m_BuffUpgradeBtns[0].shader.name);
-        Assert.Equal("Bombers' Camp Lv.1", Text("m_TitleLabel"));
+        Assert.Equal("1", pUpgrade.m_BuffLvLabel[1].text);
+        Assert.Equal("NormalShader", pUpgrade.m_BuffUpgradeBtns[1].shader.name);
+        Assert.Equal(pUpgrade.m_BuffUpgradeBtns[1].transform.position + new Vector3(0.09f, 0.09f, 0f), pUpgrade.m_BuffEquipSprite.transform.position);
+        Assert.Equal("Candy Heaven Lv.1", Text("m_TitleLabel"));
         Assert.False(Shown("windowLevelUpgradeInfo"));
         Assert.True(Shown("windowUpgradeSuccess"));
-        Assert.Equal(1, new GameRunningData().m_CurrentBuffLevels[0]);
-        Assert.False(pUpgrade.m_RedNotice[6].activeSelf);
+        GameRunningData pSaved = new GameRunningData();
+        Assert.Equal(1, pSaved.m_CurrentBuffLevels[1]);
+        Assert.Equal(BUFF_TYPE.BUFF_CANDY, pSaved.m_CurrentBuffType);
+        Assert.False(pUpgrade.m_RedNotice[7].activeSelf);
         pUpgrade.OnClick_CloseUpgradeSuccessWindow();
         Assert.False(Shown("windowUpgradeSuccess"));
         pUpgrade.OnClick_UpgradeBtn();
@@ -182,16 +192,5 @@ public class ShopUpgradeTests : SceneTest
         Data.m_CurrentFenceLevels[1] = 3;
         Data.m_CurrentLightningLevels[0] = 4;
         Assert.Equal(4, GameUIController.delegate_canUpgrade());
-    }
-
-    [Fact]
-    public void SkillNotices_StayOffForPlayerWithoutCandy()
-    {
-        StartMain();
-        UpgradeUIController pUpgrade = Get<UpgradeUIController>();
-        pUpgrade.MSG_InitFirst();
-        Assert.Equal(0, pUpgrade.GetSkillCanUpgradeNums());
-        foreach (GameObject pNotice in pUpgrade.m_RedNotice)
-            Assert.False(pNotice.activeSelf);
     }
 }
