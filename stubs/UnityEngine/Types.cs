@@ -104,6 +104,9 @@ namespace UnityEngine
         public bool loop;
         public bool isPlaying { get; private set; }
 
+        /// <summary>How many times Play was called: the host reads a restart from it.</summary>
+        public int m_nPlays { get; private set; }
+
         public float volume
         {
             get { return m_fVolume; }
@@ -114,6 +117,7 @@ namespace UnityEngine
         {
             m_fPlayedTime = 0f;
             isPlaying = clip != null;
+            ++m_nPlays;
         }
 
         public void Stop()
@@ -134,6 +138,9 @@ namespace UnityEngine
         readonly System.Collections.Generic.Dictionary<string, bool> m_Bools = new System.Collections.Generic.Dictionary<string, bool>();
 
         public float speed = 1f;
+
+        /// <summary>The flags set so far, for the host to read.</summary>
+        public System.Collections.Generic.IEnumerable<string> m_BoolNames { get { return m_Bools.Keys; } }
 
         public void SetBool(string kName, bool kValue)
         {
