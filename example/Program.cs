@@ -27,6 +27,7 @@ public static class Program
         Scenes.BuildMain();
         Console.WriteLine("Main scene: " + PlayerLoop.Objects.Count + " objects");
         Dictionary<(GameObject, string), string> kBefore = Snapshot();
+        // The time scale that Start sets is printed even when it was already 1.
         kBefore.Remove((null, "time"));
         PlayerLoop.Run(0.6f);
         PrintChanges(kBefore, Application.loadedLevelName);
