@@ -62,7 +62,9 @@ public static class Program
                 PlayerLoop.PressMouseButton(int.Parse(kWords[1]));
                 return;
             case "gui":
+                // The button acts in OnGUI, after the scripts' Update: one more frame shows what they make of it.
                 PlayerLoop.PressGuiButton(kLine.Substring(3).Trim());
+                PlayerLoop.Step();
                 return;
         }
         string[] kArgs = kWords.Length > 2 ? kWords[2..] : new string[0];

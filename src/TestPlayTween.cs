@@ -17,6 +17,7 @@ public class TestPlayTween : MonoBehaviour
     // Use this for initialization
 	void Awake () 
     {
+        delegate_Toggle = m_TweenPos.Play;
 	}
 
     void Start()

@@ -47,8 +47,14 @@ public class TweenPosition : MonoBehaviour
 
     public void Toggle()
     {
-        m_fDirection = -m_fDirection;
+        Play(m_fDirection < 0f);
+    }
+
+    public void Play(bool kForward)
+    {
+        m_fDirection = kForward ? 1f : -1f;
         m_bPlaying = true;
+        Update();
     }
 
     void Update()

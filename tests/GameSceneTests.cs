@@ -110,11 +110,10 @@ public class GameSceneTests : SceneTest
         Assert.Contains("targetObj's num is : 2", Logged(PlayerLoop.Step));
 
         TweenPosition pTween = Get<TweenPosition>("m_SetPanel");
-        TestPlayTween.delegate_Toggle = kForward => pTween.Toggle();
         PlayerLoop.PressGuiButton("click me");
-        PlayerLoop.Run(2f / 30f);
-        TestPlayTween.delegate_Toggle = null;
+        PlayerLoop.Step();
         Assert.Equal(0f, pTween.duration);
+        Assert.Equal(150f, pTween.transform.localPosition.y);
         Get<MainGameUIController>().OnClick_PlayGame();
         PlayerLoop.PressGuiButton("Recover");
         PlayerLoop.Step();
