@@ -13,12 +13,12 @@ public class UmengManager : MonoBehaviour {
 	 */
     private bool isPause = true;
 	/// <summary>
-	/// Ignores Unity's pause argument and flips isPause on every call, so the first call reports a
-	/// pause, the next a resume, and so on.
+	/// Reports what Unity passes: a pause when kPauseStatus is true, else a resume (Unity also
+	/// calls it once at startup with false).
 	/// </summary>
-	void OnApplicationPause()
+	void OnApplicationPause(bool kPauseStatus)
 	{
-        if (isPause)
+        if (kPauseStatus)
         {
             Umeng.Analytics.onPause();
         }
@@ -27,7 +27,7 @@ public class UmengManager : MonoBehaviour {
             Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
         }
 
-        isPause = !isPause;
+        isPause = kPauseStatus;
 	}
 	
 	

@@ -162,16 +162,16 @@ public class UpgradeUIController : MonoBehaviour
 			int nBuffLevel = GameRunningData.m_pInstance.m_CurrentBuffLevels[Mathf.Max(i-1,0)];
 			
 			if (nFenceLevel >= m_SkillRequirements[i]){
-				// This tests the prerequisite's level, not the skill's own level. The frame of the
-				// skill itself is cleared below when that skill is already at 5.
-				if (nFenceLevel != 5){
+				// A skill already at 5 is not lit; the clears below also drop a frame that an
+				// upgrade to 5 left lit.
+				if (GameRunningData.m_pInstance.m_CurrentFenceLevels[i] != 5){
 					m_BgShinningFrame[i].SetActive(true);
 				}
 				
 			}
 			
 			if (nLightningLevel >= m_SkillRequirements[i]){
-				if (nLightningLevel != 5){
+				if (GameRunningData.m_pInstance.m_CurrentLightningLevels[i] != 5){
 					m_BgShinningFrame[i+3].SetActive(true);
 				}
 				
@@ -179,7 +179,7 @@ public class UpgradeUIController : MonoBehaviour
 			
 			if (nBuffLevel >= m_SkillRequirements[i]){
 				
-				if (nBuffLevel != 5){
+				if (GameRunningData.m_pInstance.m_CurrentBuffLevels[i] != 5){
 					m_BgShinningFrame[i+6].SetActive(true);
 				}
 			}

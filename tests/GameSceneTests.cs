@@ -88,6 +88,7 @@ public class GameSceneTests : SceneTest
         StartMain();
         Assert.Equal("onResume", Umeng.Analytics.m_LastCall);
         GameObject pUmeng = Obj("UmengManager");
+        pUmeng.SendMessage("OnApplicationPause", false);
         pUmeng.SendMessage("OnApplicationPause", true);
         Assert.Equal("onPause", Umeng.Analytics.m_LastCall);
         pUmeng.SendMessage("OnApplicationPause", false);

@@ -177,6 +177,7 @@ public class ShopUpgradeTests : SceneTest
         Assert.False(pUpgrade.m_RedNotice[1].activeSelf);
         Assert.True(pUpgrade.m_RedNotice[3].activeSelf);
         Assert.False(pUpgrade.m_BgShinningFrame[0].activeSelf);
+        Assert.True(pUpgrade.m_BgShinningFrame[1].activeSelf);
         Assert.True(pUpgrade.m_BgShinningFrame[2].activeSelf);
         Assert.False(pUpgrade.m_BgShinningFrame[4].activeSelf);
     }
