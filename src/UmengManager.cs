@@ -18,7 +18,8 @@ public class UmengManager : MonoBehaviour {
 	/// </summary>
 	void OnApplicationPause(bool kPauseStatus)
 	{
-        if (kPauseStatus)
+        isPause = kPauseStatus;
+        if (isPause)
         {
             Umeng.Analytics.onPause();
         }
@@ -26,8 +27,6 @@ public class UmengManager : MonoBehaviour {
         {
             Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
         }
-
-        isPause = kPauseStatus;
 	}
 	
 	
