@@ -561,7 +561,7 @@ public class UpgradeUIController : MonoBehaviour
 		
 		// notice !!! : can not use switch when ++
 		// can use switch when access
-		if ((int)m_CurrentSelectedSkillType == 0)
+		if (m_CurrentSelectedSkillType == SKILL_TYPE.SKILL_FENCE)
 		{
 			// Reads one column past the current level, meaning the next level's value. Zombie
 			// defence reads two past, matching the offset used in ShowContentInfo.
