@@ -423,12 +423,8 @@ public class CurrencyUIController : MonoBehaviour
 		MainSceneCurrencyShop.GetInstance().GetCandy(size);
 		
 		m_CandyNum.text = "x " + GameRunningData.m_pInstance.m_nCandyNums.ToString();
-		string tString = string.Empty;
-
-		tString = "Tapjoy:You just obtained\n" + size + " candies .\n" +
+		m_ReminderLbl.text = "Tapjoy:You just obtained\n" + size + " candies .\n" +
 			   "Have fun!";
-		
-		m_ReminderLbl.text = tString;
 		m_ReminderWindow.SetActive(true);
 	}
 	
