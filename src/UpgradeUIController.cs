@@ -595,15 +595,15 @@ public class UpgradeUIController : MonoBehaviour
 		{
 			// Only reached below level 5, because OnClick_UpgradeBtn rejects maxed skills first,
 			// so level+1 stays within 1..5.
-			float nBuffValue = Common.BUFF_UPGRADE_PROPERTY_ADDED[m_nCurrentSelectedSkillGroup - 1, m_nCurrentSkillLevel + 1];
-			nBuffValue *= 100.0f;
+			float fBuffValue = Common.BUFF_UPGRADE_PROPERTY_ADDED[m_nCurrentSelectedSkillGroup - 1, m_nCurrentSkillLevel + 1];
+			fBuffValue *= 100.0f;
 			
 			if (m_nCurrentSelectedSkillGroup == 1)
-				strSkillInfo = "-[44da5a]" + nBuffValue + "%[-] chance to summon\na bomber" + "\n-Bomber can blow off other zombies";
+				strSkillInfo = "-[44da5a]" + fBuffValue + "%[-] chance to summon\na bomber" + "\n-Bomber can blow off other zombies";
 			else if (m_nCurrentSelectedSkillGroup == 2)
-				strSkillInfo = "-[44da5a]" + nBuffValue + "%[-] chance to summon\na candy zombie" + "\n-Candy zombie offer extra candies!";
+				strSkillInfo = "-[44da5a]" + fBuffValue + "%[-] chance to summon\na candy zombie" + "\n-Candy zombie offer extra candies!";
 			else if (m_nCurrentSelectedSkillGroup == 3)
-				strSkillInfo = "-[44da5a]" + nBuffValue + "%[-] chance to summon\na gem zombie" + "\n-Gem zombie offer extra gems!";
+				strSkillInfo = "-[44da5a]" + fBuffValue + "%[-] chance to summon\na gem zombie" + "\n-Gem zombie offer extra gems!";
 		}
 		
 		m_SkillInfoContent.text = strSkillInfo;
@@ -626,8 +626,7 @@ public class UpgradeUIController : MonoBehaviour
 	{
 		// This is called after Upgrade has refreshed the title, so the cached level already holds
 		// the new value.
-		int nSkillLevel = m_nCurrentSkillLevel;
-		m_SkillSuccessLbl.text = "[e7d299]" + SKILL_NAMES[((int)m_CurrentSelectedSkillType), m_nCurrentSelectedSkillGroup - 1] + "[-] just reached\nlevel[e7d299] " + nSkillLevel + "[-]";
+		m_SkillSuccessLbl.text = "[e7d299]" + SKILL_NAMES[((int)m_CurrentSelectedSkillType), m_nCurrentSelectedSkillGroup - 1] + "[-] just reached\nlevel[e7d299] " + m_nCurrentSkillLevel + "[-]";
 	}
 	
 	public void OnClick_CloseUpgradeSuccessWindow()
